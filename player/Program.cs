@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -46,26 +47,29 @@ public static class Player
             if (!ReferenceEquals(packet, shown))
             {
                 shown = packet;
-                Print(vizi);
+                Console.Write(Scene(vizi));
             }
             Thread.Sleep(16);
         }
         Call(vizi, "OnApplicationQuit");
     }
 
-    static void Print(Vizi vizi)
+    /// <summary>One line for each object that Update lays out, and one for the screen.</summary>
+    public static string Scene(Vizi vizi)
     {
+        StringBuilder scene = new StringBuilder();
         foreach (FieldInfo field in typeof(Vizi).GetFields().Where(f => f.FieldType == typeof(GameObject) && f.Name != "Display"))
         {
             GameObject gameObject = (GameObject)field.GetValue(vizi);
             Material material = gameObject.GetComponent<Renderer>().material;
             Transform transform = gameObject.transform;
-            Console.WriteLine(gameObject.name + ": texture " + (material.mainTexture?.name ?? "none")
+            scene.AppendLine(gameObject.name + ": texture " + (material.mainTexture?.name ?? "none")
                 + ", offset " + material.mainTextureOffset + ", tiling " + material.mainTextureScale
                 + ", position " + transform.position + ", rotation " + transform.rotation.eulerAngles
                 + ", scale " + transform.localScale);
         }
-        Console.WriteLine("Screen: " + Screen.fullScreenMode + ", " + Screen.width + " x " + Screen.height
+        scene.AppendLine("Screen: " + Screen.fullScreenMode + ", " + Screen.width + " x " + Screen.height
             + ", vSyncCount " + QualitySettings.vSyncCount + ", runInBackground " + Application.runInBackground);
+        return scene.ToString();
     }
 }
