@@ -65,12 +65,7 @@ public class ViziTests
         string[] fields = { "0", "0", "13", "30", "90", "180", "2", "52", "0", "4", "8", "10" };
         Array.Resize(ref fields, 93);
         for (int k = 1; k <= 9; k++)
-        {
-            float[] patch = { 0, k, 30 * k, 5 * k, 10 * k, k, 90 * k, 9 * k, 10 * k };
-            for (int i = 0; i < 9; i++)
-                fields[3 + 9 * k + i] = patch[i].ToString(System.Globalization.CultureInfo.InvariantCulture);
-            fields[3 + 9 * k] = PatchCodes[k - 1];
-        }
+            new[] { PatchCodes[k - 1], $"{k}", $"{30 * k}", $"{5 * k}", $"{10 * k}", $"{k}", $"{90 * k}", $"{9 * k}", $"{10 * k}" }.CopyTo(fields, 3 + 9 * k);
         return fields;
     }
 
@@ -181,6 +176,7 @@ public class ViziTests
         Apply(vizi, Stimulus());
         string scene = Player.Scene(vizi);
 
+        // Applied as settings or as a stimulus frame, these fields would change the scene.
         string[] fields = Settings("6");
         Array.Fill(fields, "3", 2, 91);
         fields[0] = mode;
