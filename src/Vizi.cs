@@ -111,10 +111,12 @@ public class Vizi : MonoBehaviour
 
     private void ReceiveData()
     {
-        // Receive overwrites this with the sender's address; the value is not used afterwards.
+        // The socket binds to this; Receive then overwrites it with the sender's address, which is
+        // not used afterwards.
         IPEndPoint anyIP = new IPEndPoint(IPAddress.Any, UDPPort);
-        UDPClient = new UdpClient(UDPPort); 
+        UDPClient = new UdpClient(); 
         UDPClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+        UDPClient.Client.Bind(anyIP);
 
         while (this.On)
         {
