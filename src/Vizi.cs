@@ -25,8 +25,8 @@ public class Vizi : MonoBehaviour
     /// </summary>
     public string UDPPacket = "";
     /// <summary>
-    /// Loop flag for the receive thread. OnApplicationQuit sets it false, but the loop only checks
-    /// it after Receive returns a packet.
+    /// Loop flag for the receive thread. OnApplicationQuit sets it false and closes the socket, which
+    /// ends a Receive that is waiting for a packet.
     /// </summary>
     private bool On;
     UdpClient UDPClient;
@@ -146,6 +146,7 @@ public class Vizi : MonoBehaviour
     private void OnApplicationQuit()
     {
         this.On = false;
+        UDPClient.Close();
         ReceiveUDP.Join(500); // This is a BLOCKING(!) until thread done, but prevents "crashes" on quit
     }
 

@@ -153,18 +153,16 @@ public class ViziTests
     }
 
     [Fact]
-    public void QuitStopsTheReceiveLoopAfterAtMostOneMoreDatagram()
+    public void QuitEndsTheReceiveThreadAndFreesThePortWithNoFurtherDatagram()
     {
         Vizi vizi = Started();
         Apply(vizi, new[] { "before" });
 
         Player.Call(vizi, "OnApplicationQuit");
-        Send(vizi, "one");
 
-        // Once the receive thread has ended, no further datagram can be stored.
         Thread receiver = (Thread)typeof(Vizi).GetField("ReceiveUDP", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(vizi);
         Assert.True(receiver.Join(5000));
-        Assert.Contains(vizi.UDPPacket, new[] { "before", "one" });
+        new UdpClient(vizi.UDPPort).Dispose();
     }
 
     [Theory]
