@@ -1118,51 +1118,31 @@ public class Vizi : MonoBehaviour
             // Jitter is scaled by 0.0027778 into a texture offset, where 1.0 is one full texture
             // repeat. A jitter of 90 gives an offset of about 0.25, and 360 gives about 1.0, which
             // looks the same as 0 on a repeating texture. The occluder gets no offset.
-            Background.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _backgroundjitterx, 0.0027778f * _backgroundjittery)
-;
-            Patch1.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch1jitterx, 0.0027778f * _patch1jittery)
-;
-            Patch2.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch2jitterx, 0.0027778f * _patch2jittery)
-;
-            Patch3.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch3jitterx, 0.0027778f * _patch3jittery)
-;
-            Patch4.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch4jitterx, 0.0027778f * _patch4jittery)
-;
-            Patch5.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch5jitterx, 0.0027778f * _patch5jittery)
-;
-            Patch6.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch6jitterx, 0.0027778f * _patch6jittery)
-;
-            Patch7.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch7jitterx, 0.0027778f * _patch7jittery)
-;
-            Patch8.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch8jitterx, 0.0027778f * _patch8jittery)
-;
-            Patch9.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch9jitterx, 0.0027778f * _patch9jittery)
-;
+            Background.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _backgroundjitterx, 0.0027778f * _backgroundjittery);
+            Patch1.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch1jitterx, 0.0027778f * _patch1jittery);
+            Patch2.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch2jitterx, 0.0027778f * _patch2jittery);
+            Patch3.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch3jitterx, 0.0027778f * _patch3jittery);
+            Patch4.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch4jitterx, 0.0027778f * _patch4jittery);
+            Patch5.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch5jitterx, 0.0027778f * _patch5jittery);
+            Patch6.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch6jitterx, 0.0027778f * _patch6jittery);
+            Patch7.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch7jitterx, 0.0027778f * _patch7jittery);
+            Patch8.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch8jitterx, 0.0027778f * _patch8jittery);
+            Patch9.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.0027778f * _patch9jitterx, 0.0027778f * _patch9jittery);
             // Background tiling is 2.5 times the scale field, so a scale of 1 repeats the texture
             // 2.5 times across the surface. A scale of 0 gives tiling 0, which stretches one texel
             // over the whole surface.
-            Background.GetComponent<Renderer>().material.mainTextureScale = new Vector2(2.5f * _backgroundscale, 2.5f * _backgroundscale)
-;
+            Background.GetComponent<Renderer>().material.mainTextureScale = new Vector2(2.5f * _backgroundscale, 2.5f * _backgroundscale);
             // Patch tiling is 0.1 times the scale field, so a scale of 10 shows the texture once
             // and 20 shows it twice.
-            Patch1.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch1scale, 0.1f * _patch1scale)
-;
-            Patch2.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch2scale, 0.1f * _patch2scale)
-;
-            Patch3.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch3scale, 0.1f * _patch3scale)
-;
-            Patch4.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch4scale, 0.1f * _patch4scale)
-;
-            Patch5.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch5scale, 0.1f * _patch5scale)
-;
-            Patch6.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch6scale, 0.1f * _patch6scale)
-;
-            Patch7.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch7scale, 0.1f * _patch7scale)
-;
-            Patch8.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch8scale, 0.1f * _patch8scale)
-;
-            Patch9.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch9scale, 0.1f * _patch9scale)
-;
+            Patch1.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch1scale, 0.1f * _patch1scale);
+            Patch2.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch2scale, 0.1f * _patch2scale);
+            Patch3.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch3scale, 0.1f * _patch3scale);
+            Patch4.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch4scale, 0.1f * _patch4scale);
+            Patch5.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch5scale, 0.1f * _patch5scale);
+            Patch6.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch6scale, 0.1f * _patch6scale);
+            Patch7.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch7scale, 0.1f * _patch7scale);
+            Patch8.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch8scale, 0.1f * _patch8scale);
+            Patch9.GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f * _patch9scale, 0.1f * _patch9scale);
             // The occluder stays at world x = -10. Its packet x and y go to world y and z at 0.25
             // units each, so x = 4 moves it 1 unit.
             Occlusion.transform.position = new Vector3(-10, 0.25f * _occlusionx, 0.25f * _occlusiony);
