@@ -124,11 +124,11 @@ public class Vizi : MonoBehaviour
             {
 
                //setup the data buffer
-               Byte[] data1 = UDPClient.Receive(ref anyIP);
+               Byte[] data = UDPClient.Receive(ref anyIP);
 
                // Decodes the datagram as UTF-8. Plain ASCII digits, signs, dots and spaces decode
                // unchanged.
-               string text = Encoding.UTF8.GetString(data1); //convert the 8-bit stream of the received data into string
+               string text = Encoding.UTF8.GetString(data); //convert the 8-bit stream of the received data into string
 
                // Swaps the whole string reference, so Update sees either the old packet or the new
                // one and never a mix of both.
@@ -154,10 +154,9 @@ public class Vizi : MonoBehaviour
 
     void Update() //MonoBehaviour class call to run update() as a game world/ frame progresses to continuously update. The values of the latest UDP packet constitute the required variables in the function.
     {
-        string[] UDP_Values = null;
         // Splits on single spaces only. Two spaces in a row give an empty field that shifts every
         // later index by one and parses to 0.
-        UDP_Values = UDPPacket.Split(' '); //- splits the contents of the packet according to white spaces
+        string[] UDP_Values = UDPPacket.Split(' '); //- splits the contents of the packet according to white spaces
         // Indices 0..92 are read, so fewer than 93 fields skips the frame and leaves the scene as
         // it is. Extra fields are ignored.
         if (UDP_Values.Length < 93)
